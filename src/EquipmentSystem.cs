@@ -23,6 +23,7 @@ public static class EquipmentSystem
         Item checkItem;
         for (int i = 0; i < equipSlots.Length; i++)
         {
+            equipSlots[i] = null;
             // -1 is the empty-slot sentinel.
             savedID = PlayerPrefs.GetInt(IndexToKey(i), -1);
             if (savedID != -1)

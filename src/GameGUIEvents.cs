@@ -187,8 +187,8 @@ public class GameGUIEvents : MonoBehaviour
 		{
 			blackHoleHTP.SetActive(true);
 			SettingsManager.howToPlayShowing = true;
-			// Freezes the game while the black hole prompt is up; the dismiss handler must restore
-			// the time scale.
+			// Freezes the game while the black hole prompt is up; BlackHoleHTPOK restores the time
+			// scale.
 			Time.timeScale = 0;
 		}
 	}	

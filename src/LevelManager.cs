@@ -67,8 +67,8 @@ public class LevelManager : MonoBehaviour {
 				
 				XPManager.LoadLevel();
 				CurrencyManager.LoadLevel();
-				EquipmentSystem.LoadLevel();
 				Toolbox.Items.LoadLevel();
+				EquipmentSystem.LoadLevel();
 				
 				PlayerPrefs.Save();
 				return;
