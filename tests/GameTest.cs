@@ -30,6 +30,7 @@ public abstract class GameTest
 		Social.scores.Clear();
 		Social.achievements.Clear();
 		RandomStats.BestRun = 0f;
+		Random.seed = 1;
 		host = new Host(output);
 		Toolbox.Levels.SetLevel(0);
 	}
