@@ -5,11 +5,10 @@ using UnityEngine;
 public static class Everyplay
 {
 	private static bool recording;
-	public static bool hasRecording;
 
 	public static bool IsRecording() { return recording; }
 	public static void StartRecording() { recording = true; }
-	public static void StopRecording() { recording = false; hasRecording = true; }
+	public static void StopRecording() { recording = false; }
 	public static void Show() { Debug.Log("[Everyplay] Shown"); }
 	public static void PlayLastRecording() { Debug.Log("[Everyplay] Replay"); }
 	public static void ShowSharingModal() { Debug.Log("[Everyplay] Share"); }

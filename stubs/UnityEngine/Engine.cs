@@ -88,7 +88,6 @@ namespace UnityEngine
 		{
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.realtimeSinceStartup += FrameTime;
 			Input.NextFrame();
 			foreach (MonoBehaviour b in behaviours.ToArray())
 			{

@@ -34,15 +34,6 @@ namespace UnityEngine
 			return copy.GetComponent(original.GetType());
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object copy = Instantiate(original);
-			Transform t = copy is GameObject ? ((GameObject)copy).transform : ((Component)copy).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return copy;
-		}
-
 		/// <summary>Destroyed at the end of the frame, as in Unity.</summary>
 		public static void Destroy(Object obj) { if (obj) Engine.destroyQueue.Add(obj); }
 
@@ -191,7 +182,6 @@ namespace UnityEngine
 
 		public void StopCoroutine(string methodName) { Engine.coroutines.RemoveAll(c => c.owner == this && c.name == methodName); }
 		public void StopCoroutine(IEnumerator routine) { Engine.coroutines.RemoveAll(c => c.owner == this && c.routine == routine); }
-		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
 	}
 
 	/// <summary>Position, rotation and scale relative to the parent; setting the parent keeps the world position.</summary>

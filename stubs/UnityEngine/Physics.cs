@@ -38,11 +38,10 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public Vector3 center = Vector3.zero;
 		public Vector3 size = Vector3.one;
 
-		internal Vector3 Min { get { return transform.position + center - Vector3.Scale(size, transform.lossyScale) * 0.5f; } }
-		internal Vector3 Max { get { return transform.position + center + Vector3.Scale(size, transform.lossyScale) * 0.5f; } }
+		internal Vector3 Min { get { return transform.position - Vector3.Scale(size, transform.lossyScale) * 0.5f; } }
+		internal Vector3 Max { get { return transform.position + Vector3.Scale(size, transform.lossyScale) * 0.5f; } }
 
 		internal bool Overlaps(Collider other)
 		{

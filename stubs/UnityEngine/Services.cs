@@ -11,11 +11,11 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float time, deltaTime, realtimeSinceStartup;
+		public static float time, deltaTime;
 		public static float timeScale = 1f;
 	}
 
-	public enum KeyCode { None, Space, Escape }
+	public enum KeyCode { None, Space }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
@@ -137,7 +137,6 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) ? (int)v : 0; }
 		public void Play(string stateName) { state = stateName; }
 	}
 
