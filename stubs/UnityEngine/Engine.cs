@@ -196,7 +196,8 @@ namespace UnityEngine
 
 		internal static void StopCoroutines(GameObject go)
 		{
-			coroutines.RemoveAll(c => go.transform.SelfAndDescendants().Contains(c.owner.transform));
+			HashSet<Transform> subtree = new HashSet<Transform>(go.transform.SelfAndDescendants());
+			coroutines.RemoveAll(c => subtree.Contains(c.owner.transform));
 		}
 
 		/// <summary>Copies a GameObject and its children into the scene; references inside the copy point at the copy.</summary>

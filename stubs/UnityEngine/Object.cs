@@ -46,7 +46,10 @@ namespace UnityEngine
 		public static Object FindObjectOfType(Type type)
 		{
 			foreach (GameObject go in Engine.objects.ToArray())
-				if (go.activeInHierarchy && go.GetComponent(type)) return go.GetComponent(type);
+			{
+				Component found = go.activeInHierarchy ? go.GetComponent(type) : null;
+				if (found) return found;
+			}
 			return null;
 		}
 
