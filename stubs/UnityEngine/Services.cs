@@ -63,7 +63,7 @@ namespace UnityEngine
 	/// <summary>Kept in memory, read from and written to one file: a line a key.</summary>
 	public static class PlayerPrefs
 	{
-		public static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "game-prefs.txt");
+		public static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "game-prefs.txt");
 		private static Dictionary<string, string> values;
 
 		private static Dictionary<string, string> Values
@@ -177,7 +177,7 @@ namespace UnityEngine
 		public RequireComponent(Type type) { this.type = type; }
 	}
 
-	/// <summary>A local sign-in that succeeds; scores and achievements are kept in memory.</summary>
+	/// <summary>A local sign-in that succeeds; each board's best score and the achievements are kept in memory.</summary>
 	public static class Social
 	{
 		public class LocalUser
@@ -192,7 +192,8 @@ namespace UnityEngine
 
 		public static void ReportScore(long score, string board, Action<bool> callback)
 		{
-			if (localUser.authenticated) scores[board] = score;
+			// A board keeps the best score it has been sent.
+			if (localUser.authenticated && (!scores.ContainsKey(board) || score > scores[board])) scores[board] = score;
 			callback(localUser.authenticated);
 		}
 
