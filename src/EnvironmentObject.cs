@@ -2,6 +2,11 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
+/// The RandomStats counter that a world object's hit adds one to.
+/// </summary>
+public enum RandomStat { None, TimesElectrocuted, AcidBaths, TimesKicked, BirdsKilled, AntimatterHit, BarrelsExploded, TimesMagnetized, TrampolineBounces }
+
+/// <summary>
 /// A spawned world object that acts on the player once per spawn, on contact, by its effect type.
 /// A black hole object instead carries the player between BlackHoleStart and, after its time,
 /// BlackHoleEnd.
@@ -16,6 +21,7 @@ public class EnvironmentObject : MonoBehaviour
 	[SerializeField] private float time = 1f;	// Pause, stop or black hole time, in seconds
 	[SerializeField] private string animBool = string.Empty;
 	[SerializeField] private bool blackHole;
+	[SerializeField] private RandomStat stat;
 	private GamePlayer player;
 	#endregion
 
@@ -38,6 +44,7 @@ public class EnvironmentObject : MonoBehaviour
 
 		collider.enabled = false;
 		player = other.GetComponent<GamePlayer>();
+		AddStat();
 
 		if (blackHole)
 		{
@@ -71,7 +78,6 @@ public class EnvironmentObject : MonoBehaviour
 				break;
 
 			case EnvironmentEffectType.Launch:
-				RandomStats.TimesKicked++;
 				GameEventManager.Launched += GameEventManager_Launched;
 				GameEventManager.TriggerLaunchPad();
 				break;
@@ -86,6 +92,47 @@ public class EnvironmentObject : MonoBehaviour
 	{
 		collider.enabled = true;
 		GameEventManager.Launched -= GameEventManager_Launched;
+	}
+
+	/// <summary>
+	/// Adds the hit to this object's lifetime counter; the loading screen shows it.
+	/// </summary>
+	private void AddStat()
+	{
+		switch (stat)
+		{
+			case RandomStat.TimesElectrocuted:
+				RandomStats.TimesElectrocuted++;
+				break;
+
+			case RandomStat.AcidBaths:
+				RandomStats.AcidBaths++;
+				break;
+
+			case RandomStat.TimesKicked:
+				RandomStats.TimesKicked++;
+				break;
+
+			case RandomStat.BirdsKilled:
+				RandomStats.BirdsKilled++;
+				break;
+
+			case RandomStat.AntimatterHit:
+				RandomStats.AntimatterHit++;
+				break;
+
+			case RandomStat.BarrelsExploded:
+				RandomStats.BarrelsExploded++;
+				break;
+
+			case RandomStat.TimesMagnetized:
+				RandomStats.TimesMagnetized++;
+				break;
+
+			case RandomStat.TrampolineBounces:
+				RandomStats.TrampolineBounces++;
+				break;
+		}
 	}
 
 	#region IEnumerators

@@ -9,6 +9,8 @@ public class WorldObjectTests : GameTest
 	{
 		Do("play");
 		Find("Spawner").SetActive(false);
+		int birds = RandomStats.BirdsKilled, bounces = RandomStats.TrampolineBounces, antimatter = RandomStats.AntimatterHit,
+			magnetized = RandomStats.TimesMagnetized, electrocuted = RandomStats.TimesElectrocuted, barrels = RandomStats.BarrelsExploded;
 		Fire(1.8f, 0.5f);
 		GamePlayer player = Player;
 		Vector3 v = player.rigidbody.velocity;
@@ -33,6 +35,12 @@ public class WorldObjectTests : GameTest
 		Assert.Equal(v.x * 0.5f, player.rigidbody.velocity.x, 0);
 		Assert.True(player.rigidbody.velocity.y <= 0f);
 
+		Hit("Power Line");
+		Hit("Nuclear Barrel");
+		Hit("Bird");
+		Assert.Equal(new[] { birds + 2, bounces + 1, antimatter + 1, magnetized + 1, electrocuted + 1, barrels + 1 }, new[] { RandomStats.BirdsKilled,
+			RandomStats.TrampolineBounces, RandomStats.AntimatterHit, RandomStats.TimesMagnetized, RandomStats.TimesElectrocuted, RandomStats.BarrelsExploded });
+
 		bird.Recycle();
 		bird.GetComponent<EnvironmentObject>().ResetItem();
 		Assert.True(bird.collider.enabled);
@@ -41,9 +49,11 @@ public class WorldObjectTests : GameTest
 	[Fact]
 	public void AStopObjectHoldsThePlayerInItsAnimationAndTheRunEnds()
 	{
+		int baths = RandomStats.AcidBaths;
 		Launch();
 		Hit("Acid");
 		Assert.True(Player.GetComponent<Animator>().GetBool("Acid"));
+		Assert.Equal(baths + 1, RandomStats.AcidBaths);
 		Assert.True(Player.rigidbody.isKinematic);
 		Do("wait 1.1");
 		Assert.False(Player.GetComponent<Animator>().GetBool("Acid"));
@@ -87,7 +97,7 @@ public class WorldObjectTests : GameTest
 				Assert.True(o.transform.position.x + 50f >= x && o.transform.position.x < x + 50f + 500f);
 			}
 		}
-		var ground = seen.Where(s => s.Item1 == "Trampoline(Clone)" || s.Item1 == "Acid(Clone)" || s.Item1 == "Das Boot(Clone)").Select(s => s.Item2).OrderBy(v => v).ToList();
+		var ground = seen.Where(s => s.Item1 == "Trampoline(Clone)" || s.Item1 == "Acid(Clone)" || s.Item1 == "Das Boot(Clone)" || s.Item1 == "Nuclear Barrel(Clone)").Select(s => s.Item2).OrderBy(v => v).ToList();
 		for (int i = 1; i < ground.Count; i++) Assert.True(ground[i] - ground[i - 1] >= 10f);
 		var birds = seen.Where(s => s.Item1 == "Bird(Clone)").Select(s => s.Item2).OrderBy(v => v).ToList();
 		Assert.True(birds.Count > 30);
