@@ -77,6 +77,20 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
+	public void TheBalloonFliesOnItsStringFromThePlayerAndIsBackOnItAfterRetry()
+	{
+		Launch();
+		GameObject balloon = Find("Balloon");
+		Assert.Null(Player.transform.parent);
+		Assert.Equal(180f, balloon.transform.rotation.eulerAngles.y, 1);
+		Assert.Equal(balloon.transform.InverseTransformPoint(Player.transform.position), balloon.GetComponent<LineRenderer>().positions[1]);
+		Assert.Equal(Player.rigidbody, balloon.GetComponent<Joint>().connectedBody);
+		RunToEnd();
+		Do("click Retry");
+		Assert.Equal(Player.transform.position, balloon.transform.position);
+	}
+
+	[Fact]
 	public void BestRunIsKeptWhenALaterRunIsShorter()
 	{
 		Launch();
