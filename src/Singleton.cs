@@ -8,7 +8,6 @@ using UnityEngine;
 public class Singleton<T> : MonoBehaviour where T : Singleton<T>
 {
 	private static T instance;
-	private bool initialized;
 
 	public static T Instance
 	{
@@ -21,7 +20,8 @@ public class Singleton<T> : MonoBehaviour where T : Singleton<T>
 				{
 					instance = new GameObject(typeof(T).Name).AddComponent<T>();
 				}
-				instance.Setup();
+				DontDestroyOnLoad(instance.gameObject);
+				instance.Initialize();
 			}
 			return instance;
 		}
@@ -32,16 +32,6 @@ public class Singleton<T> : MonoBehaviour where T : Singleton<T>
 		if (Instance != this)
 		{
 			Destroy(gameObject);
-		}
-	}
-
-	private void Setup()
-	{
-		if (!initialized)
-		{
-			initialized = true;
-			DontDestroyOnLoad(gameObject);
-			Initialize();
 		}
 	}
 
