@@ -40,10 +40,11 @@ public class Host
 				Swipe(new Vector2(Number(words, 1), Number(words, 2)), Number(words, 3));
 				break;
 			case "click":
-				GameObject button = GameObject.Find(string.Join(" ", words.Skip(1)));
+				string name = string.Join(" ", words.Skip(1));
+				GameObject button = GameObject.Find(name);
 				if (!button)
 				{
-					output.WriteLine("No button named " + string.Join(" ", words.Skip(1)) + " is showing.");
+					output.WriteLine("No button named " + name + " is showing.");
 					return true;
 				}
 				button.SendMessage("OnClick");
