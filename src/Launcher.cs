@@ -145,6 +145,9 @@ public class Launcher : MonoBehaviour
     {
         if (launching)
         {
+            // Ends the pending power and angle moves so their callbacks do not launch again.
+            iTween.Stop(chair);
+            iTween.Stop(launcher);
             ChairLaunch();
         }
     }

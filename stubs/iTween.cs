@@ -1,8 +1,9 @@
 // Stand-in for the iTween plug-in calls that the game's scripts make: MoveTo, RotateTo, ValueTo
 // and AudioTo over a time or at a speed, with their eases, sending onupdate and oncomplete as
-// messages. Each tween is a component on its target that removes itself when done. Not iTween's code.
+// messages, and Stop. Each tween is a component on its target that removes itself when done. Not iTween's code.
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
@@ -19,6 +20,16 @@ public class iTween : MonoBehaviour
 	public static void RotateTo(GameObject target, Hashtable args) { Launch(target, args, "rotate"); }
 	public static void ValueTo(GameObject target, Hashtable args) { Launch(target, args, "value"); }
 	public static void AudioTo(GameObject target, Hashtable args) { Launch(target, args, "audio"); }
+
+	/// <summary>Ends the target's tweens where they stand, without their oncomplete.</summary>
+	public static void Stop(GameObject target)
+	{
+		foreach (iTween tween in target.components.OfType<iTween>().ToArray())
+		{
+			tween.enabled = false;
+			Destroy(tween);
+		}
+	}
 
 	private static void Launch(GameObject target, Hashtable args, string kind)
 	{

@@ -78,4 +78,21 @@ public class LaunchTests : GameTest
 		Assert.Equal(50f, highest);
 		Assert.Equal(angle, launch.LaunchAngle);
 	}
+
+	[Fact]
+	public void TheLaunchButtonPressedWhileTheLauncherSetsFiresThePlayerOnce()
+	{
+		Do("play", "wait 1.8", "space", "wait 0.95", "space", "wait 0.1");
+		Find<Launcher>("Launcher").ButtonLaunch();
+		int impulses = 0;
+		float speed = 0f;
+		for (int i = 0; i < 250; i++)
+		{
+			Engine.Step();
+			float now = Player.rigidbody.velocity.magnitude;
+			if (now > speed + 5f) impulses++;
+			speed = now;
+		}
+		Assert.Equal(1, impulses);
+	}
 }
