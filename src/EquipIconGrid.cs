@@ -99,7 +99,7 @@ public class EquipIconGrid : MonoBehaviour
 			grid.Reposition();
 		}
 		// Adds at most one icon per frame when the count rises.
-		if (equipNum > transform.childCount + 1)
+		if (iconPrefab && equipNum > transform.childCount + 1)
 		{
 			GameObject instance = iconPrefab.Spawn();
 			instance.transform.parent = transform;

@@ -266,6 +266,7 @@ public class GameGUIEvents : MonoBehaviour
             {
                 gemActiveBar.gameObject.SetActive(true);
                 gemActiveBar.value = (float)Toolbox.DPU.doubleGems.currentRuns / Toolbox.DPU.doubleGems.powerUpLevelArray[Toolbox.DPU.doubleGems.currentPULevel - 1].aquiredRuns;
+                gemCooldownPbar.gameObject.SetActive(false);
             }
         }
         else

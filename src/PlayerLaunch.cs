@@ -238,6 +238,6 @@ public class PlayerLaunch : MonoBehaviour
 	public float MaxPower { get { return maxPower; } }
 
 	/// <summary>Gets the power percentage from 0-100</summary>
-	public float AdjustedPower { get { return (power - minPower) * (100f / maxPower); } }
+	public float AdjustedPower { get { return (power - minPower) * (100f / (maxPower - minPower)); } }
 	#endregion
 }

@@ -41,7 +41,7 @@ public class RagdollAnim : MonoBehaviour
 				slerpParam = Mathf.Clamp01(slerpParam);
 				foreach (Bone bone in bones)
 				{
-					bone.transform.rotation = Quaternion.Slerp(bone.startRotation, bone.transform.rotation, slerpParam);
+					bone.transform.localRotation = Quaternion.Slerp(bone.startRotation, bone.transform.localRotation, slerpParam);
 				}
 				transform.rotation = Quaternion.Slerp(transformStart, Quaternion.Euler(defaultRotation), slerpParam);
 			}
