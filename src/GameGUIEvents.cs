@@ -292,7 +292,7 @@ public class GameGUIEvents : MonoBehaviour
 			xpMax = XPManager.XPCalculator(levelStart);
 			xpStart = XPManager.XPStart;
 			
-			xpProgressBar.value = (float)xpStart/(float)xpMax;
+			xpProgressBar.value = (float)xpStart/xpMax;
 			
 			currentLevelLabel.text = levelStart.ToString();
 			nextLevelLabel.text = (levelStart + 1).ToString();
@@ -345,7 +345,7 @@ public class GameGUIEvents : MonoBehaviour
 		// Rounded so the label shows whole XP values while the bar moves.
 		xpStart = Mathf.RoundToInt(newXP);
 		
-		xpProgressBar.value = (float)xpStart/(float)xpMax;
+		xpProgressBar.value = (float)xpStart/xpMax;
 		
 		xpProgressLabel.text = xpStart.ToString() + "/" + xpMax.ToString();	
 	}
@@ -396,7 +396,7 @@ public class GameGUIEvents : MonoBehaviour
 	/// </summary>
 	private void EndMovement()
 	{
-		xpProgressBar.value = (float)XPManager.XPCurrent/(float)XPManager.XPMax;
+		xpProgressBar.value = (float)XPManager.XPCurrent/XPManager.XPMax;
 		currentLevelLabel.text = XPManager.Level.ToString();
 		nextLevelLabel.text = (XPManager.Level + 1).ToString();
 		xpProgressLabel.text = XPManager.XPCurrent.ToString() + "/" + XPManager.XPMax.ToString();

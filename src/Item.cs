@@ -34,9 +34,9 @@ public class Item
 		case EffectType.Boost:
             return effectPoints.ToString();
         case EffectType.Bounce:
-            return ((((float)Toolbox.EquipStats.Bounce * effectPoints) / (float)Toolbox.EquipStats.DefaultBounce)).ToString("P1");
+            return ((Toolbox.EquipStats.Bounce * effectPoints) / Toolbox.EquipStats.DefaultBounce).ToString("P1");
         case EffectType.Gravity:
-            return ((((float)Toolbox.EquipStats.Gravity * effectPoints) / Mathf.Abs((float)Toolbox.EquipStats.DefaultGravity))).ToString("P1");
+            return ((Toolbox.EquipStats.Gravity * effectPoints) / Mathf.Abs(Toolbox.EquipStats.DefaultGravity)).ToString("P1");
         case EffectType.LaunchPower:
             return Mathf.Pow(Toolbox.EquipStats.LaunchMultiplier,effectPoints).ToString("F2") + " x";
         default:

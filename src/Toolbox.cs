@@ -36,7 +36,7 @@ public class Toolbox : Singleton<Toolbox> {
 	protected override void Initialize ()
 	{
 		// Keeps the screen from dimming during play.
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		
 		achievementManager = this.GetComponent<AchievementManager>();
 		if(!achievementManager)
